@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Experimental.Director;
 
 /// <summary>
 /// Runs a scripted scene: freezes the player, types Linia's lines with beeps, then lets her walk

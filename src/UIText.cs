@@ -14,9 +14,6 @@ public class UIText : MonoBehaviour {
     /// </summary>
     public IEnumerator TypeText() 
     {
-        // textString is cleared before the loop, so the loop never runs and nothing is typed.
-        textString = string.Empty;
-
         foreach (char letter in textString.ToCharArray())
         {
             UIMessage.GetComponent<Text>().text += letter; // message text splits

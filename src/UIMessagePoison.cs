@@ -1,0 +1,5 @@
+/// <summary>
+/// The Poison Tutorial's typewriter, whose TypeText Tele stops.
+/// </summary>
+public class UIMessagePoison : UIText {
+}
