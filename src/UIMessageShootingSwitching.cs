@@ -75,12 +75,15 @@ public class UIMessageShootingSwitching : MonoBehaviour
             // Each hint gets five seconds, then its object is deactivated before the next one
             // starts fading in.
             jump.gameObject.SetActive(false);
+            Jump = false;
             Attack = true;
             yield return new WaitForSeconds(5);
             attack.gameObject.SetActive(false);
+            Attack = false;
             Switch = true;
             yield return new WaitForSeconds(5);
             switching.gameObject.SetActive(false);
+            Switch = false;
         }
     }
 }
