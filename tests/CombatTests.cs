@@ -346,4 +346,20 @@ public class CombatTests {
 		World.Touch (shutter, aoe, "OnTriggerExit2D");
 		Assert.True (shutter.platform.activeSelf);
 	}
+
+	[Fact]
+	public void DebrisTakesOneOfItsFiveMaterialsEveryTwoSeconds () {
+		Engine.Reset ("level1");
+		SpiderPieces pieces = World.Add<SpiderPieces> ("Pieces");
+		pieces.gameObject.AddComponent<ParticleSystem> ();
+		ParticleSystemRenderer debris = pieces.gameObject.AddComponent<ParticleSystemRenderer> ();
+		Material[] parts = { pieces.part1 = new Material (), pieces.part2 = new Material (), pieces.part3 = new Material (), pieces.part4 = new Material (), pieces.part5 = new Material () };
+		Step ();
+		Assert.Contains (debris.material, parts);
+		debris.material = null;
+		World.Run (1.9f);
+		Assert.Null (debris.material);
+		World.Run (0.2f);
+		Assert.Contains (debris.material, parts);
+	}
 }

@@ -114,9 +114,7 @@ namespace UnityEngine {
 
 	public class AudioClip : Object {
 		float[] data;
-		public int samples { get; private set; }
-		public int channels { get; private set; }
-		public int frequency { get; private set; }
+		internal int samples, channels, frequency;
 
 		public static AudioClip Create (string name, int lengthSamples, int channels, int frequency, bool stream) {
 			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, data = new float[lengthSamples * channels] };

@@ -116,9 +116,6 @@ namespace UnityEngine {
 		public Transform transform { get; internal set; }
 		public GameObject gameObject => this;
 
-		public GameObject () : this ("New Game Object") {
-		}
-
 		public GameObject (string name) : this (name, null) {
 			transform = AddComponent<Transform> ();
 		}
