@@ -116,9 +116,9 @@ namespace UnityEngine {
 			this.w = w;
 		}
 
-		public static Quaternion identity => new Quaternion (0, 0, 0, 1);
+		internal static Quaternion identity => new Quaternion (0, 0, 0, 1);
 
-		public static Quaternion AngleAxis (float angle, Vector3 axis) {
+		internal static Quaternion AngleAxis (float angle, Vector3 axis) {
 			Vector3 unit = axis / axis.magnitude;
 			double half = angle * Math.PI / 360;
 			float s = (float)Math.Sin (half);
@@ -136,7 +136,7 @@ namespace UnityEngine {
 			return Euler (euler.x, euler.y, euler.z);
 		}
 
-		public static Quaternion Inverse (Quaternion q) {
+		internal static Quaternion Inverse (Quaternion q) {
 			return new Quaternion (-q.x, -q.y, -q.z, q.w);
 		}
 
