@@ -27,10 +27,6 @@ namespace UnityEngine {
 		public static implicit operator Vector2 (Vector3 v) {
 			return new Vector2 (v.x, v.y);
 		}
-
-		public override string ToString () {
-			return $"({x:F2}, {y:F2})";
-		}
 	}
 
 	public struct Vector3 {
@@ -99,10 +95,6 @@ namespace UnityEngine {
 			Vector3 towards = target - current;
 			float distance = towards.magnitude;
 			return distance <= maxDistanceDelta || distance == 0 ? target : current + towards / distance * maxDistanceDelta;
-		}
-
-		public override string ToString () {
-			return $"({x:F2}, {y:F2}, {z:F2})";
 		}
 	}
 
