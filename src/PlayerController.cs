@@ -28,9 +28,11 @@ public class PlayerController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The cutscenes set tutMessage, and zero the values below, to hold the player still.
-		if (!tutMessage) {
+		Rigidbody2D body = GetComponent<Rigidbody2D> ();
+		if (tutMessage) {
+			body.velocity = new Vector2 (0, body.velocity.y);
+		} else {
 			float axis = Input.GetAxis ("Horizontal");
-			Rigidbody2D body = GetComponent<Rigidbody2D> ();
 			body.velocity = new Vector2 (axis * maxSpeed * move, body.velocity.y);
 			if (axis > 0) {
 				right = true;

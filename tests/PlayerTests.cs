@@ -24,10 +24,12 @@ public class PlayerTests {
 		Assert.True (player.right && !player.left);
 
 		player.tutMessage = true;
-		body.velocity = new Vector2 (0, 0);
 		Input.SetAxis ("Horizontal", -1);
 		Engine.Frame (0.1f);
+		float stood = player.transform.position.x;
+		Engine.Frame (0.1f);
 		Assert.Equal (0f, body.velocity.x);
+		Assert.Equal (stood, player.transform.position.x);
 		Assert.True (player.right);
 	}
 
