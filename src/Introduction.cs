@@ -270,7 +270,8 @@ public class Introduction : MonoBehaviour {
 
         fadeMusic = true;
 
-        // Only stops TypeText coroutines started by name, which all of them are here.
+        // Stops the narration timeline and its typing, both started by name.
+        StopCoroutine ("Text");
         StopCoroutine ("TypeText");
 
         GetComponent <Text> ().text = string.Empty;

@@ -87,6 +87,8 @@ public class TitleIntroTeleTests {
 		Assert.Equal ("Press Space or A to Skip", intro.text.text);
 		Assert.Equal (0.03f, intro.text.color.a, 4);
 
+		// Skipped just before the next line is due: nothing more is typed.
+		Engine.Frame (4.54f);
 		Input.SetButton ("Jump", true);
 		Engine.Frame (0.1f);
 		Assert.Equal ("", own.text);
