@@ -51,13 +51,14 @@ public class UIMessageShootingSwitching : MonoBehaviour
         if (shutOff == true)
         {
             // Disabling the components rather than the objects keeps the hints hidden even while
-            // their fade flags stay true.
+            // their fade flags stay true. The labels are looked up among inactive children too,
+            // because each hint's object is switched off once it has run.
             switching.enabled = false;
-            switching.GetComponentInChildren<Text>().enabled = false;
+            switching.GetComponentInChildren<Text>(true).enabled = false;
             attack.enabled = false;
-            attack.GetComponentInChildren<Text>().enabled = false;
+            attack.GetComponentInChildren<Text>(true).enabled = false;
             jump.enabled = false;
-            jump.GetComponentInChildren<Text>().enabled = false;
+            jump.GetComponentInChildren<Text>(true).enabled = false;
         }
     }
 

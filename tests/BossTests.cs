@@ -262,15 +262,10 @@ public class BossTests {
 		Assert.Equal (0.5f, hints.switching.color.a, 2);
 		World.Run (5f);
 		Assert.False (hints.switching.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void ShutOffSwitchesEveryHintImageAndTextOff () {
-		UIMessageShootingSwitching hints = Hints ();
 		hints.shutOff = true;
-		Engine.Frame (1 / 60f);
+		World.Run (0.1f);
 		foreach (Image hint in new[] { hints.jump, hints.attack, hints.switching }) {
-			Assert.False (hint.enabled || hint.GetComponentInChildren<Text> ().enabled);
+			Assert.False (hint.enabled || hint.GetComponentInChildren<Text> (true).enabled);
 		}
 	}
 }

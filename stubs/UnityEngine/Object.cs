@@ -233,6 +233,10 @@ namespace UnityEngine {
 			return gameObject.GetComponentInChildren<T> ();
 		}
 
+		public T GetComponentInChildren<T> (bool includeInactive) {
+			return gameObject.GetComponentsInChildren<T> (includeInactive).FirstOrDefault ();
+		}
+
 		public T GetComponentInParent<T> () {
 			return gameObject.GetComponentInParent<T> ();
 		}
