@@ -7,7 +7,7 @@ public class Note : MonoBehaviour {
     public Camera cam;
     public bool noSpawn;
 
-    void FixedUpdate() {
+    void Update() {
 
         Vector3 mousePos = Input.mousePosition; 
         // Places the note 10 units in front of a perspective camera.

@@ -218,7 +218,9 @@ public class TitleIntroTeleTests {
 	public void TheReturnTeleportersLoadTheirScene () {
 		Go<TeleHallwayReturn> ("hallwayreturn", -11, -7.697f, from: "hallway infinite");
 		Go<TeleLevel2ReturnTo1> ("level1return", 17.13f, 14.19f, from: "level2return");
+		Assert.Equal (0.241f, GameObject.Find ("Player Cam").transform.localPosition.y, 3);
 		Go<TeleLevel2To1> ("level1return", 17.6f, 14.25f);
+		Assert.Equal (0.24f, GameObject.Find ("Player Cam").transform.localPosition.y, 3);
 	}
 
 	[Fact]
