@@ -89,14 +89,15 @@ public class Start : MonoBehaviour {
 	IEnumerator Move()
 	{
 		yield return new WaitForSeconds(2f);
-		if(!camMove)
+		while(!camMove)
 		{
-		// Moves the camera down at half a unit per second toward y = -3.84.
+		// Moves the camera down at half a unit per second, a step each frame, until y = -3.84.
 		cam.transform.Translate (Vector3.down/2 * Time.deltaTime, Space.World);
-		}
 		if(cam.transform.position.y <= -3.84f)
 		{
 			camMove = true;
+		}
+		yield return null;
 		}
 	}
 

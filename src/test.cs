@@ -13,9 +13,11 @@ public class test : MonoBehaviour {
 	void Start () {
 		animate.SetBool ("Character1", character1);
 		animate.SetBool ("Character2", character2);
-		// Start always leaves Character1 on, whatever the inspector flags were.
+		// Start always leaves Character1 on and Character2 off, whatever the inspector flags were.
 		animate.SetBool ("Character1", true);
 		character1 = true;
+		animate.SetBool ("Character2", false);
+		character2 = false;
 	}
 	
 	// Update is called once per frame
