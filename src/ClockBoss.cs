@@ -90,7 +90,7 @@ public class ClockBoss : MonoBehaviour {
 		Time.timeScale = 0;
 		load = true;
 
-		float fadeTime = GameObject.Find ("SceneFade").GetComponent<SceneFade> ().BeginFade (1);
+		GameObject.Find ("SceneFade").GetComponent<SceneFade> ().BeginFade (1);
 		// Waits 300 rendered frames, about 5 seconds at 60 fps.
 		yield return new WaitUntil (() => frame >= 300);
 		for (var i = 0; i < level.Length; i++) {

@@ -29,7 +29,7 @@ public class SpawnObj : MonoBehaviour
                 Instantiate(spawnedobj, spawnpoint.position, transform.rotation);
                 spawned = true;
             }
-            if (spawned = true)
+            if (spawned)
             {
                 // Destroying this object also stops any of its coroutines still waiting.
                 Destroy(this.gameObject);
@@ -44,7 +44,7 @@ public class SpawnObj : MonoBehaviour
                 Instantiate(spawnedobj, spawnpoint.position, transform.rotation);
                 spawned = true;
             }
-            if (spawned = true)
+            if (spawned)
             {
                 Destroy(this.gameObject);
             }

@@ -111,8 +111,6 @@ public class SpiderMove : MonoBehaviour {
 			GetComponent<SpriteRenderer>().color = currentColour;
 		}
 
-		HP = HP;
-
 		// At 6 HP or less the particle system smokes, showing the spider is damaged.
 		if(HP <= 6f)
 		{
