@@ -16,11 +16,11 @@ public class Orbit : MonoBehaviour {
 
         }
 
-        if ((Input.GetAxis("Vertical")) > 0) {
+        if (Input.GetAxis("Vertical") > 0) {
             // Up and down input turn the object at 90 degrees per second.
             transform.Rotate (0, 0, 90 * Time.deltaTime);
         }
-        else if ((Input.GetAxis ("Vertical")) < 0) {
+        else if (Input.GetAxis ("Vertical") < 0) {
             transform.Rotate (0, 0, -90 * Time.deltaTime);
         }
 

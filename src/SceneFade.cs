@@ -30,7 +30,7 @@ public class SceneFade : MonoBehaviour
     public float BeginFade(int direction)
     {
         fadeDir = direction;
-        return (fadeSpeed);
+        return fadeSpeed;
     }
 
     private void LoadLevel()

@@ -45,9 +45,9 @@ public class TeleLevel2ReturnTo1 : MonoBehaviour {
 
 			// The player's z is kept. Only x and y are set for the arrival point, before the camera
 			// takes its height from it.
-			player.transform.position = new Vector3 (17.13f, (-0.259f), player.transform.position.z);
+			player.transform.position = new Vector3 (17.13f, -0.259f, player.transform.position.z);
 			//Reset cameras
-			camerapos.transform.localPosition = new Vector3(14.19f, (player.transform.localPosition.y + 0.5f), camerapos.transform.localPosition.z);
+			camerapos.transform.localPosition = new Vector3(14.19f, player.transform.localPosition.y + 0.5f, camerapos.transform.localPosition.z);
 		}
 	}
 }

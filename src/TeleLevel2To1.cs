@@ -47,9 +47,9 @@ public class TeleLevel2To1 : MonoBehaviour {
 				player.GetComponent<PlayerController>().cam = false;
 
 				// The player is placed first, so the camera takes its height from the arrival point.
-				player.transform.position = new Vector3 (17.6f, (-0.26f), player.transform.position.z);
+				player.transform.position = new Vector3 (17.6f, -0.26f, player.transform.position.z);
 				//Reset cameras
-				camerapos.transform.localPosition = new Vector3(14.25f, (player.transform.position.y + 0.5f), camerapos.transform.localPosition.z);
+				camerapos.transform.localPosition = new Vector3(14.25f, player.transform.position.y + 0.5f, camerapos.transform.localPosition.z);
 				
 			}
 			//if playersenters area comment about not being able to go back

@@ -21,7 +21,7 @@ public class Translate : MonoBehaviour {
         elevator = GameObject.FindGameObjectWithTag("Elevator");
         ropes = GameObject.FindGameObjectsWithTag("Rope");
         //move the ropes downwards until they hit the stop trigger
-        transform.Translate(0, (-1 * Time.deltaTime), 0);
+        transform.Translate(0, -1 * Time.deltaTime, 0);
 	}
 
     void OnTriggerEnter2D(Collider2D other) {

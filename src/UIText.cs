@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class UIText : MonoBehaviour {
 
-    public UnityEngine.UI.Text UIMessage;
+    public Text UIMessage;
     public AudioClip beep;
     public string textString = string.Empty;
 

@@ -72,7 +72,7 @@ public class testing : MonoBehaviour {
                 stars[s].GetComponent<Light>().color = new Color(stars[s].GetComponent<Light>().color.r, spectrum[s] * 1000, stars[s].GetComponent<Light>().color.b, stars[s].GetComponent<Light>().color.a);
 
 
-                stars[s].GetComponent<Light>().intensity = (spectrum[s]) * 1000;
+                stars[s].GetComponent<Light>().intensity = spectrum[s] * 1000;
 
             }
 
@@ -84,7 +84,7 @@ public class testing : MonoBehaviour {
                 // Every light reads the one band at index amount, so they all change together.
                 star.GetComponent<Light>().color = new Color(star.GetComponent<Light>().color.r, spectrum[amount] * 1000, star.GetComponent<Light>().color.b, star.GetComponent<Light>().color.a);
 
-                star.GetComponent<Light>().range = (spectrum[amount]) * 500;
+                star.GetComponent<Light>().range = spectrum[amount] * 500;
             }
         }
 
