@@ -35,17 +35,17 @@ public class Start : MonoBehaviour {
 		{
 			// The title fades in 1 s, the prompt in 0.5 s and the logo in 4 s, so the intro text
 			// appears once the title is gone.
-			Color alpha = titleText.GetComponent<Text>().color;
-			alpha.a -= 1f * Time.deltaTime;
-			titleText.GetComponent<Text>().color = alpha;
+			Color titleColor = titleText.GetComponent<Text>().color;
+			titleColor.a -= 1f * Time.deltaTime;
+			titleText.GetComponent<Text>().color = titleColor;
 
-			Color alphaText = GetComponentInChildren<Text>().color;
-			alphaText.a -= 2f * Time.deltaTime;
-			GetComponentInChildren<Text>().color = alphaText;
+			Color promptColor = GetComponentInChildren<Text>().color;
+			promptColor.a -= 2f * Time.deltaTime;
+			GetComponentInChildren<Text>().color = promptColor;
 
-			Color alpha1 = logo.GetComponent<SpriteRenderer>().color;
-			alpha1.a -= 0.25f * Time.deltaTime;
-			logo.GetComponent<SpriteRenderer>().color = alpha1;
+			Color logoColor = logo.GetComponent<SpriteRenderer>().color;
+			logoColor.a -= 0.25f * Time.deltaTime;
+			logo.GetComponent<SpriteRenderer>().color = logoColor;
 
 			// This test runs every frame after the fade, so the intro objects keep being set each
 			// frame.
