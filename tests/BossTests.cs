@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 8, the boss fight start; 10, the bells; 11, the win; 12 and 13, the cutscenes; 14, the hints.
+/// The boss fight start, the bells, the win, the cutscenes, the hints.
 /// </summary>
 public class BossTests {
 

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 15 to 20: the shield, the spider, the flyer, projectiles, chandelier and ropes, the laser switch.
+/// The shield, the spider, the flyer, projectiles, chandelier and ropes, the laser switch.
 /// </summary>
 public class CombatTests {
 

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 25, the player; job 9, the boss lasers; job 21, the poison pickup.
+/// The player, the boss lasers, the poison pickup.
 /// </summary>
 public class PlayerTests {
 

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 7: title screen, intro cutscene, menu buttons, scene fade, teleporters, boss room door,
-/// endless hallway.
+/// Title screen, intro cutscene, menu buttons, scene fade, teleporters, boss room door, endless
+/// hallway.
 /// </summary>
 public class TitleIntroTeleTests {
 

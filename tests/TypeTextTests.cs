@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 30, the typed message, and Tele stopping the Poison Tutorial's typing.
+/// The typed message, and Tele stopping the Poison Tutorial's typing.
 /// </summary>
 public class TypeTextTests {
 

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 22-24, 26-29: platforms, elevator, breakables, mine, spawner, cam flags, effects, music
-/// lights, notes, character switch.
+/// Platforms, elevator, breakables, mine, spawner, cam flags, effects, music lights, notes,
+/// character switch.
 /// </summary>
 public class WorldObjectTests {
 
